@@ -29,9 +29,9 @@ namespace MelveLor
             {
                 // new Guid throws on a missing or malformed transaction id.
                 exchange.TransactionId = new Guid(jsonExchange.GetField("transaction_id").str);
-                // The whole JSON text of the field is matched, and a text with no matching
-                // description falls back to the enum default.
-                exchange.ExchangeType = Converter.EnumFromDescription<ExchangeOptionTypes>(jsonExchange.GetField("exchange_option_type").ToString()) ?? default(ExchangeOptionTypes);
+                // The string's text is matched, and a text with no matching description falls back
+                // to the enum default.
+                exchange.ExchangeType = Converter.EnumFromDescription<ExchangeOptionTypes>(jsonExchange.GetField("exchange_option_type").str) ?? default(ExchangeOptionTypes);
                 exchange.ExchangeOptionIdentifier = jsonExchange.GetField("exchange_option_identifier").str;
                 // Convert.ToDecimal parses with the current culture.
                 exchange.FenroRiaTokenValue = Convert.ToDecimal(jsonExchange.GetField("fenroria_token_value").ToString());

@@ -40,7 +40,7 @@ namespace MelveLor
             x = (CanvasBraroLin.w - w) / 2;
             y = (CanvasBraroLin.h - h) / 2;
             // Wraps the text to the box width less 80 px of padding.
-            splitInfo = CanvasBraroLin.fontBold16.splitFontBStrInLine(info, w - 80);
+            splitInfo = CanvasBraroLin.text25.splitFontBStrInLine(info, w - 80);
             Show();
         }
 

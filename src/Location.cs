@@ -75,11 +75,7 @@ namespace MelveLor
             else if (Input.location.status == LocationServiceStatus.Running)
             {
                 Out.Log("location Running");
-            }
-            else
-            {
-                // Only statuses other than Failed and Running reach this branch, so Running alone
-                // never copies lastData here.
+                // A running service's fix is read and geocoded once, then the service is stopped.
                 currentLocation = Input.location.lastData;
                 // Logs the full fix only once every 60 calls to keep the log readable.
                 tick = (tick + 1) % 60;
@@ -102,8 +98,7 @@ namespace MelveLor
         public void GetAddress(float lat1, float lon1)
         {
             String url = "http://maps.googleapis.com/maps/api/geocode/json?latlng=";
-            // The lat1 and lon1 parameters are not used; the URL is built from currentLocation.
-            url += currentLocation.latitude + "," + currentLocation.longitude + "&sensor=false";
+            url += lat1 + "," + lon1 + "&sensor=false";
             Out.Log("getAddress " + url);
             www = new WWW(url);
             startTimeWWW = 10;

@@ -4,6 +4,50 @@ using System;
 
 namespace MelveLor
 {
+    /// <summary>
+    /// Base of every server reply. OnParse reads success, message and error_code; each subclass
+    /// calls it first, then reads its own fields.
+    /// </summary>
+    public class Result : IResult
+    {
+        public bool Succeeded { get; set; }
+        public string Message { get; set; }
+        public Error ErrorCode { get; set; }
+
+        /// <summary>
+        /// A network error, a reply that is not a JSON object, or an OnParse that throws leaves
+        /// Succeeded false, keeping the server's message where it sent one.
+        /// </summary>
+        public bool TryParse(WWW www)
+        {
+            try
+            {
+                JSONObject json = new JSONObject(www.text);
+                if (json.type != JSONObject.Type.OBJECT)
+                    throw new FormatException("The reply is not a JSON object.");
+                OnParse(json);
+            }
+            catch (Exception)
+            {
+                Succeeded = false;
+                if (ErrorCode == Error.None)
+                    ErrorCode = string.IsNullOrEmpty(www.error) ? Error.InvalidResponse : Error.NetworkError;
+            }
+            if (!string.IsNullOrEmpty(www.error))
+                Succeeded = false;
+            if (!Succeeded && string.IsNullOrEmpty(Message))
+                Message = www.error ?? "Invalid reply from the server.";
+            return Succeeded;
+        }
+
+        protected virtual void OnParse(JSONObject json)
+        {
+            Succeeded = json.GetValue("success") == "true";
+            Message = json.GetValue("message");
+            ErrorCode = Converter.EnumFromDescription<Error>(json.GetValue("error_code")) ?? Error.None;
+        }
+    }
+
 	/// <summary>
 	/// Profile result is base class for user object response from server.
 	/// Example, Register, Login, Get profile and update profile
@@ -120,7 +164,7 @@ namespace MelveLor
             base.OnParse(json);
 
             // Gives an empty list, not null, when the reply has no "exchanges" array.
-            Exchanges = MelveLor.Exchanges.Create(json);
+            Exchanges = global::MelveLor.Exchanges.Create(json);
         }
     }
 
@@ -139,7 +183,7 @@ namespace MelveLor
             base.OnParse(json);
             // Reads the nested "exchange" object; if it is absent the Exchange keeps default
             // values.
-            Exchange = MelveLor.Exchange.Create(json);
+            Exchange = global::MelveLor.Exchange.Create(json);
         }
     }
 

@@ -1,0 +1,78 @@
+// Stand-in of the Unity engine's WWW and WWWForm: real HTTP through HttpClient, file:// read from
+// disk. WWW_ORIGIN (e.g. http://127.0.0.1:8080) replaces the scheme, host and port of every
+// http(s) URL, which points the code's fixed hosts at this machine.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWWForm
+    {
+        readonly List<string> fields = new List<string>();
+
+        public void AddField(string fieldName, string value)
+        {
+            fields.Add(Uri.EscapeDataString(fieldName) + "=" + Uri.EscapeDataString(value));
+        }
+
+        /// <summary>The form, url-encoded.</summary>
+        public byte[] data
+        {
+            get { return Encoding.UTF8.GetBytes(string.Join("&", fields)); }
+        }
+    }
+
+    public class WWW
+    {
+        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+        readonly Task task;
+
+        public WWW(string url) : this(url, null)
+        {
+        }
+
+        public WWW(string url, WWWForm form)
+        {
+            this.url = url;
+            task = Fetch(url, form);
+        }
+
+        public string url { get; private set; }
+        public string text { get; private set; } = "";
+        public string error { get; private set; }
+
+        public bool isDone
+        {
+            get { return task.IsCompleted; }
+        }
+
+        async Task Fetch(string url, WWWForm form)
+        {
+            try
+            {
+                Uri uri = new Uri(url);
+                if (uri.IsFile)
+                {
+                    text = await File.ReadAllTextAsync(uri.LocalPath);
+                    return;
+                }
+                string origin = Environment.GetEnvironmentVariable("WWW_ORIGIN");
+                if (!string.IsNullOrEmpty(origin))
+                    uri = new Uri(origin.TrimEnd('/') + uri.PathAndQuery);
+                HttpResponseMessage reply = form == null ? await client.GetAsync(uri)
+                    : await client.PostAsync(uri, new ByteArrayContent(form.data) { Headers = { { "Content-Type", "application/x-www-form-urlencoded" } } });
+                text = await reply.Content.ReadAsStringAsync();
+                if (!reply.IsSuccessStatusCode)
+                    error = (int)reply.StatusCode + " " + reply.ReasonPhrase;
+            }
+            catch (Exception e)
+            {
+                error = e.Message;
+            }
+        }
+    }
+}
