@@ -132,16 +132,11 @@ public class CanvasTests
         Assert.Equal(1, action.count);
 
         SelectCountryPopup.StartSelect(action, countries);
-        Assert.Contains("日本 (Japan)", Host.Labels().Concat(PaintedLabels()));
+        Host.Frame();
+        Assert.Contains("日本 (Japan)", Host.Labels());
         Host.Click(360, 100);
         Assert.Null(CanvasBraroLin.currentPopup);
         Assert.Equal(1, action.count);
-    }
-
-    static List<string> PaintedLabels()
-    {
-        Host.Frame();
-        return Host.Labels();
     }
 
     [Fact]

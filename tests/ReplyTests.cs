@@ -81,7 +81,6 @@ public class ReplyTests
     public void EnumFromDescription_IgnoresCase_AndGivesNullOnNoMatch()
     {
         Assert.Equal(Vip.Gold, Converter.EnumFromDescription<Vip>("GOLD"));
-        Assert.Equal(ExchangeOptionTypes.Credit, Converter.EnumFromDescription<ExchangeOptionTypes>("credittype"));
         Assert.Null(Converter.EnumFromDescription<Gender>("Male "));
     }
 

@@ -15,10 +15,10 @@ public class JSONObject
     /// <summary>The values of an object or an array, in order.</summary>
     public List<JSONObject> list = new List<JSONObject>();
     /// <summary>The keys of an object, in the order of list.</summary>
-    public List<string> keys = new List<string>();
+    List<string> keys = new List<string>();
     /// <summary>A string value's text; null for other kinds.</summary>
     public string str;
-    public bool b;
+    bool b;
     string number;
 
     public JSONObject(Type t)

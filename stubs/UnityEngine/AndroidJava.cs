@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
-        protected readonly string name;
+        readonly string name;
 
         AndroidJavaObject(string name, bool quiet)
         {
