@@ -258,8 +258,8 @@ public class BrarolinAndroidPlugin
         if (plugEvent != null) {
 			// The Java Exchange constructor is matched by argument types and order. Reordering
 			// these or changing a C# type, such as double to float, stops it from resolving.
-			AndroidJavaObject ex = new AndroidJavaObject("com.brarolin.playground.model.Exchange", transaction_id, exchange_option_type, exchange_option_identifier, fenroria_token_value, quantity, is_free, segregation);
-			plugEvent.Call("trackPurchase", ex);
+			using (AndroidJavaObject ex = new AndroidJavaObject("com.brarolin.playground.model.Exchange", transaction_id, exchange_option_type, exchange_option_identifier, fenroria_token_value, quantity, is_free, segregation))
+				plugEvent.Call("trackPurchase", ex);
         }
     }
 

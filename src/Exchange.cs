@@ -33,8 +33,8 @@ namespace MelveLor
                 // to the enum default.
                 exchange.ExchangeType = Converter.EnumFromDescription<ExchangeOptionTypes>(jsonExchange.GetField("exchange_option_type").str) ?? default(ExchangeOptionTypes);
                 exchange.ExchangeOptionIdentifier = jsonExchange.GetField("exchange_option_identifier").str;
-                // Convert.ToDecimal parses with the current culture.
-                exchange.FenroRiaTokenValue = Convert.ToDecimal(jsonExchange.GetField("fenroria_token_value").ToString());
+                // The JSON number is read with the invariant culture, whatever the device's.
+                exchange.FenroRiaTokenValue = Convert.ToDecimal(jsonExchange.GetField("fenroria_token_value").ToString(), System.Globalization.CultureInfo.InvariantCulture);
                 exchange.Quantity = Convert.ToInt32(jsonExchange.GetField("quantity").ToString());
                 // Needs "true"/"false" as a JSON string, in any letter case; a null value gives
                 // false.

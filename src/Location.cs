@@ -45,10 +45,13 @@ namespace MelveLor
                     convertData(www.text);
                     www = null;
                 }
-                // The request is dropped after about 10 seconds of frames; a response that
-                // finishes later is never parsed.
-                if (startTimeWWW < 0)
+                // The request is cancelled and dropped after about 10 seconds of frames; a response
+                // that finishes later is never parsed.
+                else if (startTimeWWW < 0)
+                {
+                    www.Dispose();
                     www = null;
+                }
                 else
                     startTimeWWW -= Time.deltaTime;
             }
@@ -98,8 +101,10 @@ namespace MelveLor
         public void GetAddress(float lat1, float lon1)
         {
             String url = "http://maps.googleapis.com/maps/api/geocode/json?latlng=";
-            url += lat1 + "," + lon1 + "&sensor=false";
+            url += lat1.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + lon1.ToString(System.Globalization.CultureInfo.InvariantCulture) + "&sensor=false";
             Out.Log("getAddress " + url);
+            if (www != null)
+                www.Dispose();
             www = new WWW(url);
             startTimeWWW = 10;
         }
@@ -115,7 +120,7 @@ namespace MelveLor
             {
                 if (j.list[1].ToString().Contains("OK"))
                 {
-                    if (j.list[0].Count > 1)
+                    if (j.list[0].Count > 0)
                     {
                         if (j.list[0].list[0].Count > 1)
                         {

@@ -135,7 +135,7 @@ namespace MelveLor
         public override void UpdateKey()
         {
             // Hit tests run in order: login button, language box, sign-up link, then anywhere else
-            // on screen starts a drag. The button and link areas subtract cmY to follow the
+            // on screen starts a drag. The button, box and link areas subtract cmY to follow the
             // scrolled drawing.
             if (CanvasBraroLin.isPointerClick)
             {
@@ -145,7 +145,7 @@ namespace MelveLor
                     indexLogin = 1;
                     isLogin = true;
                 }
-                else if (CanvasBraroLin.IsPoint(x + w - 20 - 140, 10, 140, 40))
+                else if (CanvasBraroLin.IsPoint(x + w - 20 - 140, 10 - cmY, 140, 40))
                 {
                     CanvasBraroLin.isPointerClick = false;
                     isLanguages = true;                  
@@ -170,7 +170,7 @@ namespace MelveLor
             {
                 if (CanvasBraroLin.isPointerDown)
                 {
-                    if (!CanvasBraroLin.IsPoint(x + w - 20 - 140, 10, 140, 40))
+                    if (!CanvasBraroLin.IsPoint(x + w - 20 - 140, 10 - cmY, 140, 40))
                     {
                         indexLang = 0;
                     }

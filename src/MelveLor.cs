@@ -109,6 +109,8 @@ namespace MelveLor
         void Send(string url, WWWForm form, bool register)
         {
             isRegister = register;
+            if (www != null)
+                www.Dispose();
             www = new WWW(url, form);
         }
     }

@@ -163,7 +163,7 @@ namespace MelveLor
 					CanvasBraroLin.isPointerClick = false;
 					LoginBrarolinScr.gI().Show();
 				}
-				else if (CanvasBraroLin.IsPoint((float)(this.x + this.w - 20 - 140), 10f, 140f, 40f))
+				else if (CanvasBraroLin.IsPoint((float)(this.x + this.w - 20 - 140), 10f - this.cmY, 140f, 40f))
 				{
 					CanvasBraroLin.isPointerClick = false;
 					this.isLanguages = true;
@@ -186,7 +186,7 @@ namespace MelveLor
 			// Press-and-release rule: pressing sets the index to 1. Moving the pointer off the
 			// button while it is held resets the index to 0. The release acts only if the index is
 			// still 1.
-			if (this.isLanguages && CanvasBraroLin.isPointerDown && !CanvasBraroLin.IsPoint((float)(this.x + this.w - 20 - 140), 10f, 140f, 40f))
+			if (this.isLanguages && CanvasBraroLin.isPointerDown && !CanvasBraroLin.IsPoint((float)(this.x + this.w - 20 - 140), 10f - this.cmY, 140f, 40f))
 			{
 				this.indexLang = 0;
 			}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -121,5 +122,20 @@ static class Host
             Console.SetOut(console);
         }
         return log.ToString();
+    }
+
+    /// <summary>Runs the action as on a device whose culture writes 9.5 as "9,5".</summary>
+    public static void CommaDecimals(Action action)
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            action();
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 }

@@ -68,6 +68,7 @@ public class ReplyTests
         Exchange ex = Parse<FullFillExchangeResult>("{\"success\":true,\"exchange\":" + ExchangeJson + "}").Exchange;
         Assert.Equal(new object[] { new Guid("3f2504e0-4f89-11d3-9a0c-0305e82c3301"), ExchangeOptionTypes.Package, "gems_10", 9.5m, 2, true, "shop" },
             new object[] { ex.TransactionId, ex.ExchangeType, ex.ExchangeOptionIdentifier, ex.FenroRiaTokenValue, ex.Quantity, ex.IsFree, ex.Segregation });
+        Host.CommaDecimals(() => Assert.Equal(9.5m, Parse<FullFillExchangeResult>("{\"success\":true,\"exchange\":" + ExchangeJson + "}").Exchange.FenroRiaTokenValue));
     }
 
     [Fact]

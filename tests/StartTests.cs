@@ -85,7 +85,7 @@ public class StartTests
         string log = Host.Log(() =>
         {
             Host.Start();
-            Assert.True(Host.Until(() => Location.address != "0"));
+            Host.CommaDecimals(() => Assert.True(Host.Until(() => Location.address != "0")));
         });
         Assert.Equal("Point 10.5000 N, 106.7000 E", Location.address);
         Assert.Single(log.Split('\n'), line => line.StartsWith("getAddress ") && line.Contains("latlng=10.5,106.7"));

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -26,9 +27,10 @@ namespace UnityEngine
         }
     }
 
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+        readonly CancellationTokenSource cancel = new CancellationTokenSource();
         readonly Task task;
 
         public WWW(string url) : this(url, null)
@@ -50,6 +52,12 @@ namespace UnityEngine
             get { return task.IsCompleted; }
         }
 
+        /// <summary>Cancels the request if it is still running.</summary>
+        public void Dispose()
+        {
+            cancel.Cancel();
+        }
+
         async Task Fetch(string url, WWWForm form)
         {
             try
@@ -63,8 +71,8 @@ namespace UnityEngine
                 string origin = Environment.GetEnvironmentVariable("WWW_ORIGIN");
                 if (!string.IsNullOrEmpty(origin))
                     uri = new Uri(origin.TrimEnd('/') + uri.PathAndQuery);
-                HttpResponseMessage reply = form == null ? await client.GetAsync(uri)
-                    : await client.PostAsync(uri, new ByteArrayContent(form.data) { Headers = { { "Content-Type", "application/x-www-form-urlencoded" } } });
+                HttpResponseMessage reply = form == null ? await client.GetAsync(uri, cancel.Token)
+                    : await client.PostAsync(uri, new ByteArrayContent(form.data) { Headers = { { "Content-Type", "application/x-www-form-urlencoded" } } }, cancel.Token);
                 text = await reply.Content.ReadAsStringAsync();
                 if (!reply.IsSuccessStatusCode)
                     error = (int)reply.StatusCode + " " + reply.ReasonPhrase;
