@@ -65,10 +65,11 @@ public class ReplyTests
         Assert.Equal(new[] { ExchangeOptionTypes.Package, ExchangeOptionTypes.Credit }, new[] { list[0].ExchangeType, list[1].ExchangeType });
         Assert.Equal("", list[1].Segregation);
 
-        Exchange ex = Parse<FullFillExchangeResult>("{\"success\":true,\"exchange\":" + ExchangeJson + "}").Exchange;
+        // Read as on a device whose culture writes decimals with a comma.
+        Exchange ex = null;
+        Host.CommaDecimals(() => ex = Parse<FullFillExchangeResult>("{\"success\":true,\"exchange\":" + ExchangeJson + "}").Exchange);
         Assert.Equal(new object[] { new Guid("3f2504e0-4f89-11d3-9a0c-0305e82c3301"), ExchangeOptionTypes.Package, "gems_10", 9.5m, 2, true, "shop" },
             new object[] { ex.TransactionId, ex.ExchangeType, ex.ExchangeOptionIdentifier, ex.FenroRiaTokenValue, ex.Quantity, ex.IsFree, ex.Segregation });
-        Host.CommaDecimals(() => Assert.Equal(9.5m, Parse<FullFillExchangeResult>("{\"success\":true,\"exchange\":" + ExchangeJson + "}").Exchange.FenroRiaTokenValue));
     }
 
     [Fact]
