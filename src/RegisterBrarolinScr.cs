@@ -16,17 +16,11 @@ namespace MelveLor
 		/// </summary>
 		public static RegisterBrarolinScr gI()
 		{
-			RegisterBrarolinScr result;
-			if (RegisterBrarolinScr.me != null)
-			{
-				result = RegisterBrarolinScr.me;
-			}
-			else
+			if (RegisterBrarolinScr.me == null)
 			{
 				RegisterBrarolinScr.me = new RegisterBrarolinScr();
-				result = RegisterBrarolinScr.me;
 			}
-			return result;
+			return RegisterBrarolinScr.me;
 		}
 
 		public void InitPosition()
@@ -73,7 +67,7 @@ namespace MelveLor
 			this.posY = y;
 			this.sizeW = w;
 			this.sizeH = h;
-			this.cmY = (this.cmtoY = 0f);
+			this.cmY = this.cmtoY = 0f;
 			// Scroll range is max(0, 500 - h). For example, h = 400 allows 100 px of scroll, and h
 			// >= 500 disables scrolling. The scroll position is reset here as well.
 			this.cmYLim = ((500 - h > 0) ? (500 - h) : 0);
@@ -158,24 +152,24 @@ namespace MelveLor
 			// sign-up, then anywhere on the screen, which starts a drag.
 			if (CanvasBraroLin.isPointerClick)
 			{
-				if (CanvasBraroLin.IsPoint((float)this.x + 20f, (float)this.y + 20f - this.cmY, 60f, 60f))
+				if (CanvasBraroLin.IsPoint(this.x + 20, this.y + 20 - this.cmY, 60, 60))
 				{
 					CanvasBraroLin.isPointerClick = false;
 					LoginBrarolinScr.gI().Show();
 				}
-				else if (CanvasBraroLin.IsPoint((float)(this.x + this.w - 20 - 140), 10f - this.cmY, 140f, 40f))
+				else if (CanvasBraroLin.IsPoint(this.x + this.w - 20 - 140, 10 - this.cmY, 140, 40))
 				{
 					CanvasBraroLin.isPointerClick = false;
 					this.isLanguages = true;
 					this.indexLang = 1;
 				}
-				else if (CanvasBraroLin.IsPoint((float)(this.x + this.w / 2 - ResGame.imgButton.w / 2), (float)this.y + 390f + (float)this.hlogo - (float)(ResGame.imgButton.h / 2) - this.cmY, (float)ResGame.imgButton.w, (float)ResGame.imgButton.h))
+				else if (CanvasBraroLin.IsPoint(this.x + this.w / 2 - ResGame.imgButton.w / 2, this.y + 390 + this.hlogo - ResGame.imgButton.h / 2 - this.cmY, ResGame.imgButton.w, ResGame.imgButton.h))
 				{
 					CanvasBraroLin.isPointerClick = false;
 					this.isRegister = true;
 					this.indexSignUp = 1;
 				}
-				else if (CanvasBraroLin.IsPoint((float)this.x, (float)this.y, (float)this.w, (float)this.h))
+				else if (CanvasBraroLin.IsPoint(this.x, this.y, this.w, this.h))
 				{
 					this.isTrans = true;
 					CanvasBraroLin.isPointerClick = false;
@@ -186,7 +180,7 @@ namespace MelveLor
 			// Press-and-release rule: pressing sets the index to 1. Moving the pointer off the
 			// button while it is held resets the index to 0. The release acts only if the index is
 			// still 1.
-			if (this.isLanguages && CanvasBraroLin.isPointerDown && !CanvasBraroLin.IsPoint((float)(this.x + this.w - 20 - 140), 10f - this.cmY, 140f, 40f))
+			if (this.isLanguages && CanvasBraroLin.isPointerDown && !CanvasBraroLin.IsPoint(this.x + this.w - 20 - 140, 10 - this.cmY, 140, 40))
 			{
 				this.indexLang = 0;
 			}
@@ -206,7 +200,7 @@ namespace MelveLor
 					}
 				}
 			}
-			if (this.isRegister && CanvasBraroLin.isPointerDown && !CanvasBraroLin.IsPoint((float)(this.x + this.w / 2 - ResGame.imgButton.w / 2), (float)this.y + 390f + (float)this.hlogo - (float)(ResGame.imgButton.h / 2) - this.cmY, (float)ResGame.imgButton.w, (float)ResGame.imgButton.h))
+			if (this.isRegister && CanvasBraroLin.isPointerDown && !CanvasBraroLin.IsPoint(this.x + this.w / 2 - ResGame.imgButton.w / 2, this.y + 390 + this.hlogo - ResGame.imgButton.h / 2 - this.cmY, ResGame.imgButton.w, ResGame.imgButton.h))
 			{
 				this.indexSignUp = 0;
 			}
@@ -248,23 +242,23 @@ namespace MelveLor
 			}
 			if (this.isTrans)
 			{
-				// The value is positive when the pointer moves up, which scrolls the content down.
-				int num = CanvasBraroLin.pyL - CanvasBraroLin.py;
+				// dy is positive when the pointer moves up, which scrolls the content up.
+				int dy = CanvasBraroLin.pyL - CanvasBraroLin.py;
 				CanvasBraroLin.pyL = CanvasBraroLin.py;
-				this.vY += (float)num;
+				this.vY += dy;
 				this.vY -= this.vY / 6f;
 				if (CanvasBraroLin.isPointerDown)
 				{
-					this.cmtoY += (float)num;
+					this.cmtoY += dy;
 					// While dragging, the content may overscroll by a quarter of the height at
 					// either end. With h = 400 the range is -100 to cmYLim + 100.
-					if (this.cmtoY < (float)(-this.h / 4))
+					if (this.cmtoY < -this.h / 4)
 					{
-						this.cmtoY = (float)(-this.h / 4);
+						this.cmtoY = -this.h / 4;
 					}
-					if (this.cmtoY > this.cmYLim + (float)(this.h / 4))
+					if (this.cmtoY > this.cmYLim + this.h / 4)
 					{
-						this.cmtoY = this.cmYLim + (float)(this.h / 4);
+						this.cmtoY = this.cmYLim + this.h / 4;
 					}
 				}
 				if (CanvasBraroLin.isPointerRelease)
@@ -282,13 +276,13 @@ namespace MelveLor
 			CanvasBraroLin.ResetTrans(g);
 			// Clips to the field's own column so that long text cannot spill sideways.
 			g.setClip(tf.x, this.y, tf.width, this.h);
-			g.translate(0f, (float)(-(float)this.cmY));
+			g.translate(0, -this.cmY);
 			// The placeholder is drawn only while the field is blank or whitespace.
 			if (tf.paintedText.Trim().Length == 0)
 			{
-				CanvasBraroLin.fontBook17.DrawString(g, tf.sDefaust, TField.TEXT_GAP_X + tf.offsetX + tf.x, tf.y + (tf.height - CanvasBraroLin.fontBook17.getHeight()) / 2 - ((tf.inputType != 2) ? 4 : 0), 0, 11316661, 11316661, 0);
+				CanvasBraroLin.fontBook17.DrawString(g, tf.sDefaust, TField.TEXT_GAP_X + tf.offsetX + tf.x, tf.y + (tf.height - CanvasBraroLin.fontBook17.getHeight()) / 2 - (tf.inputType != ipKeyboard.PASS ? 4 : 0), 0, ResGame.LineColorGT, ResGame.LineColorGT, 0);
 			}
-			CanvasBraroLin.fontBook17.DrawString(g, tf.paintedText, TField.TEXT_GAP_X + tf.offsetX + tf.x, tf.y + (tf.height - CanvasBraroLin.fontBook17.getHeight()) / 2 - ((tf.inputType != 2) ? 4 : 0), 0, 11316661, 11316661, 0);
+			CanvasBraroLin.fontBook17.DrawString(g, tf.paintedText, TField.TEXT_GAP_X + tf.offsetX + tf.x, tf.y + (tf.height - CanvasBraroLin.fontBook17.getHeight()) / 2 - (tf.inputType != ipKeyboard.PASS ? 4 : 0), 0, ResGame.LineColorGT, ResGame.LineColorGT, 0);
 			if (tf.isFocused() && !ipKeyboard.isOpen())
 			{
 				// Caret blink cycle: the countdown starts at 1. The caret shows while the value is
@@ -297,10 +291,10 @@ namespace MelveLor
 				this.time_Show -= Time.deltaTime;
 				if (this.time_Show >= 0.5f)
 				{
-					g.setColor(33768);
+					g.setColor(0x83E8);
 					// Measuring the text plus "a" and then subtracting the width of "a" keeps
 					// trailing spaces before the caret in the measured width.
-					g.fillRect((float)(TField.TEXT_GAP_X + tf.offsetX + tf.x + CanvasBraroLin.fontBook17.getWidth(tf.paintedText.Substring(0, tf.caretPos) + "a") - CanvasBraroLin.fontBook17.getWidth("a") - 1) + 1f, tf.y + (tf.height - CanvasBraroLin.fontBook17.getHeight()) / 2 - ((tf.inputType != 2) ? 4 : 0), 2f, (float)tf.height);
+					g.fillRect(TField.TEXT_GAP_X + tf.offsetX + tf.x + CanvasBraroLin.fontBook17.getWidth(tf.paintedText.Substring(0, tf.caretPos) + "a") - CanvasBraroLin.fontBook17.getWidth("a"), tf.y + (tf.height - CanvasBraroLin.fontBook17.getHeight()) / 2 - (tf.inputType != ipKeyboard.PASS ? 4 : 0), 2, tf.height);
 					return;
 				}
 				if (this.time_Show <= 0f)
@@ -316,22 +310,22 @@ namespace MelveLor
 			CanvasBraroLin.ResetTrans(g);
 			g.setColor(ResGame.Black);
 			// Fills 20 px beyond the screen on every side.
-			g.fillRect((float)(this.x - 20), (float)(this.y - 20), (float)(this.w + 40), (float)(this.h + 40));
+			g.fillRect(this.x - 20, this.y - 20, this.w + 40, this.h + 40);
 			g.setClip(this.x, this.y, this.w, this.h);
-			g.translate(0f, (float)(-(float)this.cmY));
-			g.drawScaleHigherImg(ResGame.logo, (float)(this.x + this.w / 2 - 100), (float)(this.y + 50), 200f, 200f, 0);
+			g.translate(0, -this.cmY);
+			g.drawScaleHigherImg(ResGame.logo, this.x + this.w / 2 - this.wlogo / 2, this.y + 50, this.wlogo, this.hlogo, 0);
 			if (this.isPaintLang)
 			{
 				g.setColor(ResGame.LineColorGT);
-				g.drawRect((float)(this.x + this.w - 20 - 140), 10f, 140f, 40f);
-				g.drawImage(ResGame.imgButtonArrow, (float)(this.x + this.w - ResGame.imgButtonArrow.w - 30), 26f, 0);
+				g.drawRect(this.x + this.w - 20 - 140, 10, 140, 40);
+				g.drawImage(ResGame.imgButtonArrow, this.x + this.w - ResGame.imgButtonArrow.w - 30, 26, 0);
 				CanvasBraroLin.fontBook16.DrawString(g, MyLanguage.currentLang.code.ToUpper(), this.x + this.w - 20 - 85, 20, 2, ResGame.LineColorGT, ResGame.LineColorGT, 0);
 			}
-			g.drawScaleHigherImg(ResGame.closeImg, (float)(this.x + 20), (float)(this.y + 20), 60f, 60f, 0);
+			g.drawScaleHigherImg(ResGame.closeImg, this.x + 20, this.y + 20, 60, 60, 0);
 			g.setColor(ResGame.LineColorGT);
-			g.fillRect((float)(this.x + 65), (float)(this.tfUser.y + this.tfUser.height), (float)(this.w - 130), 2f);
-			g.fillRect((float)(this.x + 65), (float)(this.tfPass.y + this.tfPass.height + 4), (float)(this.w - 130), 2f);
-			g.fillRect((float)(this.x + 65), (float)(this.tfConfirmPass.y + this.tfConfirmPass.height + 4), (float)(this.w - 130), 2f);
+			g.fillRect(this.x + 65, this.tfUser.y + this.tfUser.height, this.w - 130, 2);
+			g.fillRect(this.x + 65, this.tfPass.y + this.tfPass.height + 4, this.w - 130, 2);
+			g.fillRect(this.x + 65, this.tfConfirmPass.y + this.tfConfirmPass.height + 4, this.w - 130, 2);
 			// Later assignments override earlier ones, so the priority is: server message, then
 			// confirm, then password, then username.
 			string text = "";
@@ -352,7 +346,7 @@ namespace MelveLor
 				text = this.messeageShow;
 			}
 			CanvasBraroLin.fontBold17.DrawString(g, text, this.x + 60 + 10, this.y + 390 - 75 + this.hlogo, 0, ResGame.Brarolin, ResGame.Brarolin, 0);
-			g.drawImage(ResGame.imgButton, (float)(this.x + this.w / 2), (float)(this.y + 390 + this.hlogo), 3);
+			g.drawImage(ResGame.imgButton, this.x + this.w / 2, this.y + 390 + this.hlogo, 3);
 			// The label is black when idle and yellow while the button is held.
 			if (this.indexSignUp == 0)
 			{
@@ -374,7 +368,7 @@ namespace MelveLor
 				this.onOffScroll = false;
 				if (this.cmtoY > this.cmYLim)
 				{
-					this.cmtoY = (float)((int)this.cmYLim);
+					this.cmtoY = (int)this.cmYLim;
 				}
 				if (this.cmtoY < 0f)
 				{
@@ -388,10 +382,10 @@ namespace MelveLor
 				// about a quarter of the gap. The low 4 bits carry over to the next frame.
 				// Example: a gap of 100 moves 25. A gap of 3 moves 0, then 1 on the following
 				// frame.
-				this.cmvY = (float)((int)(this.cmtoY - this.cmY) << 2);
-				this.cmdY += (float)((int)this.cmvY);
-				this.cmY += (float)((int)this.cmdY >> 4);
-				this.cmdY = (float)((int)this.cmdY & 15);
+				this.cmvY = (int)(this.cmtoY - this.cmY) << 2;
+				this.cmdY += this.cmvY;
+				this.cmY += (int)this.cmdY >> 4;
+				this.cmdY = (int)this.cmdY & 15;
 			}
 		}
 
@@ -420,41 +414,24 @@ namespace MelveLor
 		/// </summary>
 		private void InitCountry()
 		{
-			this.listCountry = new System.Collections.Generic.List<CountryBraroLin>();
-			CountryBraroLin countryBraroLin = new CountryBraroLin("SG", "Singapore");
-			this.listCountry.Add(countryBraroLin);
-			countryBraroLin = new CountryBraroLin("MY", "Malaysia");
-			this.listCountry.Add(countryBraroLin);
-			countryBraroLin = new CountryBraroLin("BN", "Brunei");
-			this.listCountry.Add(countryBraroLin);
-			countryBraroLin = new CountryBraroLin("PH", "Philippines");
-			this.listCountry.Add(countryBraroLin);
-			countryBraroLin = new CountryBraroLin("TH", "Thailand");
-			this.listCountry.Add(countryBraroLin);
-			countryBraroLin = new CountryBraroLin("VN", "Vietnam");
-			this.listCountry.Add(countryBraroLin);
-			countryBraroLin = new CountryBraroLin("ID", "Indonesia");
-			this.listCountry.Add(countryBraroLin);
-			countryBraroLin = new CountryBraroLin("KH", "Cambodia");
-			this.listCountry.Add(countryBraroLin);
-			countryBraroLin = new CountryBraroLin("KR", "한국 (Korea)");
-			this.listCountry.Add(countryBraroLin);
-			countryBraroLin = new CountryBraroLin("JP", "日本 (Japan)");
-			this.listCountry.Add(countryBraroLin);
-			countryBraroLin = new CountryBraroLin("CN", "中国 (China)");
-			this.listCountry.Add(countryBraroLin);
-			countryBraroLin = new CountryBraroLin("HK", "香港 (Hong Kong)");
-			this.listCountry.Add(countryBraroLin);
-			countryBraroLin = new CountryBraroLin("MO", "澳門 (Macau)");
-			this.listCountry.Add(countryBraroLin);
-			countryBraroLin = new CountryBraroLin("TW", "台灣 (Taiwan)");
-			this.listCountry.Add(countryBraroLin);
-			countryBraroLin = new CountryBraroLin("AU", "Australia");
-			this.listCountry.Add(countryBraroLin);
-			countryBraroLin = new CountryBraroLin("NZ", "New Zealand");
-			this.listCountry.Add(countryBraroLin);
-			countryBraroLin = new CountryBraroLin("IN", "India");
-			this.listCountry.Add(countryBraroLin);
+			this.listCountry = new List<CountryBraroLin>();
+			this.listCountry.Add(new CountryBraroLin("SG", "Singapore"));
+			this.listCountry.Add(new CountryBraroLin("MY", "Malaysia"));
+			this.listCountry.Add(new CountryBraroLin("BN", "Brunei"));
+			this.listCountry.Add(new CountryBraroLin("PH", "Philippines"));
+			this.listCountry.Add(new CountryBraroLin("TH", "Thailand"));
+			this.listCountry.Add(new CountryBraroLin("VN", "Vietnam"));
+			this.listCountry.Add(new CountryBraroLin("ID", "Indonesia"));
+			this.listCountry.Add(new CountryBraroLin("KH", "Cambodia"));
+			this.listCountry.Add(new CountryBraroLin("KR", "한국 (Korea)"));
+			this.listCountry.Add(new CountryBraroLin("JP", "日本 (Japan)"));
+			this.listCountry.Add(new CountryBraroLin("CN", "中国 (China)"));
+			this.listCountry.Add(new CountryBraroLin("HK", "香港 (Hong Kong)"));
+			this.listCountry.Add(new CountryBraroLin("MO", "澳門 (Macau)"));
+			this.listCountry.Add(new CountryBraroLin("TW", "台灣 (Taiwan)"));
+			this.listCountry.Add(new CountryBraroLin("AU", "Australia"));
+			this.listCountry.Add(new CountryBraroLin("NZ", "New Zealand"));
+			this.listCountry.Add(new CountryBraroLin("IN", "India"));
 		}
 
 		public int indexAgreeTermsOfService;

@@ -8,17 +8,11 @@ namespace MelveLor
 	{
 		public static RegisterPopup gI()
 		{
-			RegisterPopup result;
-			if (RegisterPopup.me != null)
-			{
-				result = RegisterPopup.me;
-			}
-			else
+			if (RegisterPopup.me == null)
 			{
 				RegisterPopup.me = new RegisterPopup();
-				result = RegisterPopup.me;
 			}
-			return result;
+			return RegisterPopup.me;
 		}
 
 		public RegisterPopup()
