@@ -266,10 +266,10 @@ namespace MelveLor
             {
                 g.setColor(ResGame.LineColorGT);
                 g.drawRect(x + w - 20 - 140, 10, 140, 40);
-                g.drawImage(ResGame.imgButtonArrow, (float)(x + w - ResGame.imgButtonArrow.w - 30), (float)(26), 0);
+                g.drawImage(ResGame.imgButtonArrow, x + w - ResGame.imgButtonArrow.w - 30, 26, 0);
                 CanvasBraroLin.fontBook16.DrawString(g, MyLanguage.currentLang.code.ToUpper(), x + w - 20 - 85, 20, 2, ResGame.LineColorGT, ResGame.LineColorGT, 0);
             }
-            g.drawScaleHigherImg(ResGame.logo, x + w / 2 - 100, y + 50, 200, 200, 0);
+            g.drawScaleHigherImg(ResGame.logo, x + w / 2 - wLogo / 2, y + 50, wLogo, hLogo, 0);
 
             g.setColor(ResGame.LineColorGT);
             g.fillRect(x + 65, tfUser.y + tfUser.height, w - 130, 2);
@@ -287,7 +287,7 @@ namespace MelveLor
                             y + 250 + hLogo - 50, 0, ResGame.Brarolin,  ResGame.Brarolin, 0);
 
 
-            g.drawImage(ResGame.imgButton, (float)(x + w / 2), (float)(y + 310 + hLogo - 15), 3);
+            g.drawImage(ResGame.imgButton, x + w / 2, y + 310 + hLogo - 15, 3);
             // While the button is held (indexLogin 1), the label uses the focus colour.
             if (indexLogin == 0)
             {
@@ -318,10 +318,10 @@ namespace MelveLor
             if (tf.paintedText.Trim().Length == 0)
                 CanvasBraroLin.fontBook17.DrawString(g,tf.sDefaust,
                     TField.TEXT_GAP_X + tf.offsetX + tf.x,
-                     tf.y + (tf.height - CanvasBraroLin.fontBook17.getHeight()) / 2 - (tf.inputType == 2 ? 0 : 4), 0, ResGame.LineColorGT,ResGame.LineColorGT, 0);
+                     tf.y + (tf.height - CanvasBraroLin.fontBook17.getHeight()) / 2 - (tf.inputType == ipKeyboard.PASS ? 0 : 4), 0, ResGame.LineColorGT,ResGame.LineColorGT, 0);
             CanvasBraroLin.fontBook17.DrawString(g,tf.paintedText,
                 TField.TEXT_GAP_X + tf.offsetX + tf.x,
-                             tf.y + (tf.height - CanvasBraroLin.fontBook17.getHeight()) / 2 - (tf.inputType == 2 ? 0 : 4), 0, ResGame.LineColorGT,ResGame.LineColorGT,0);
+                             tf.y + (tf.height - CanvasBraroLin.fontBook17.getHeight()) / 2 - (tf.inputType == ipKeyboard.PASS ? 0 : 4), 0, ResGame.LineColorGT,ResGame.LineColorGT,0);
             if (tf.isFocused() && !ipKeyboard.isOpen())
             {
                 // The caret blinks on a one-second cycle. It shows while the timer is at 0.5 or
@@ -332,8 +332,8 @@ namespace MelveLor
                     g.setColor(0x83E8);
                     // caretPos must not exceed paintedText.Length, or Substring throws.
                     g.fillRect(TField.TEXT_GAP_X + tf.offsetX + tf.x
-                    + CanvasBraroLin.fontBook17.getWidth(tf.paintedText.Substring(0, tf.caretPos) + "a") - CanvasBraroLin.fontBook17.getWidth("a") - 1 + 1,
-                             tf.y + (tf.height - CanvasBraroLin.fontBook17.getHeight()) / 2 - (tf.inputType == 2 ? 0 : 4), 2, tf.height);
+                    + CanvasBraroLin.fontBook17.getWidth(tf.paintedText.Substring(0, tf.caretPos) + "a") - CanvasBraroLin.fontBook17.getWidth("a"),
+                             tf.y + (tf.height - CanvasBraroLin.fontBook17.getHeight()) / 2 - (tf.inputType == ipKeyboard.PASS ? 0 : 4), 2, tf.height);
                 }
                 else if (time_Show <= 0)
                 {

@@ -8,7 +8,7 @@ namespace MelveLor
         public const int Black = 0x000000;
         public const int White = 0xFFFFFF;
         public const int Brarolin = 0xF5A623;
-        public const int LineColorGT = 11316661;
+        public const int LineColorGT = 0xACADB5;
         public const int YellowFocus = 0xFFD200;
 
         public static MyImage logo, imgButton, imgButtonArrow, closeImg, imgWhiteBoder;

@@ -68,7 +68,7 @@ namespace MelveLor
             hRow = 40;
             // Scroll limit in px; it goes negative when every row fits, and the clamps in
             // moveCamera then pin the view to 0.
-            cmYLim = list.Count * 40 - hClip;
+            cmYLim = list.Count * hRow - hClip;
         }
 
         public override void Update()

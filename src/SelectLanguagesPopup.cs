@@ -55,7 +55,7 @@ namespace MelveLor
             hRow = 40;
             // Scroll limit in list coordinates, which is negative when the list is shorter than
             // the clip. For example, 3 rows give 120 - 200 = -80, and 8 rows give 320 - 200 = 120.
-            cmYLim = length * 40 - hClip;
+            cmYLim = length * hRow - hClip;
         }
         public override void Update()
         {
