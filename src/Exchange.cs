@@ -72,8 +72,7 @@ namespace MelveLor
                 // "exchange".
                 foreach (JSONObject jobj in jsonList.list)
                 {
-                    var exchange = Exchange.Create(jobj, true);
-                    exchanges.Add(exchange);
+                    exchanges.Add(Exchange.Create(jobj, true));
                 }
             }
 

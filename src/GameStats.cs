@@ -26,7 +26,7 @@ namespace MelveLor
             {
                 // One stat with Title "score", Value "10", Public true becomes
                 // {"title":"score","value":"10","public":true}.
-                JSONObject jsonObject = new JSONObject(JSONObject.Type.OBJECT); ;
+                JSONObject jsonObject = new JSONObject(JSONObject.Type.OBJECT);
                 jsonObject.AddField("title", gameStat.Title);
                 jsonObject.AddField("value", gameStat.Value);
                 jsonObject.AddField("public", gameStat.Public);
