@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using MelveLor;
 using Xunit;
 
-/// <summary>Job 10: tracking events routed by the component's TYPE_DEVICE.</summary>
+/// <summary>Tracking events, routed by the component's TYPE_DEVICE.</summary>
 public class AnalyticsTests
 {
     [DllImport("hookplugin")]

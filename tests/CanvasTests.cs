@@ -4,7 +4,7 @@ using MelveLor;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 4 to 9 and the forms' rules, driven through the canvas' frame.</summary>
+/// <summary>The popups, scrolling, the loading and empty screens and the forms' rules, driven through the canvas' frame.</summary>
 public class CanvasTests
 {
     class Counter : IAction

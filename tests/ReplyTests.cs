@@ -6,7 +6,7 @@ using MelveLor;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 11 to 16: server replies read from file:// URLs, and the helpers they rest on.</summary>
+/// <summary>Server replies read from file:// URLs, and the helpers they rest on.</summary>
 public class ReplyTests
 {
     static T Parse<T>(string reply) where T : Result, new()

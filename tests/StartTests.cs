@@ -3,7 +3,7 @@ using MelveLor;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 3 and 17: the component, its screens and the server stand-in.</summary>
+/// <summary>The component, its sign-in screens against the server stand-in, and the device address.</summary>
 public class StartTests
 {
     // Places on the 720x1280 canvas.
