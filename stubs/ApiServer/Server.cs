@@ -29,11 +29,6 @@ namespace ApiServer
             Task.Run(Serve);
         }
 
-        public void Stop()
-        {
-            listener.Close();
-        }
-
         async Task Serve()
         {
             while (listener.IsListening)

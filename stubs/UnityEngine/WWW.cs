@@ -39,11 +39,9 @@ namespace UnityEngine
 
         public WWW(string url, WWWForm form)
         {
-            this.url = url;
             task = Fetch(url, form);
         }
 
-        public string url { get; private set; }
         public string text { get; private set; } = "";
         public string error { get; private set; }
 
