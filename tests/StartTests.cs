@@ -15,13 +15,19 @@ public class StartTests
         return "u" + Guid.NewGuid().ToString("N").Substring(0, 12);
     }
 
+    /// <summary>
+    /// The release on Sign up runs through the canvas alone, so the request is sent but its reply
+    /// is polled no sooner than the next frame, however fast the server answers.
+    /// </summary>
     static void SignUp(string name, string pass, string confirm)
     {
         Host.Click(360, SignUpLink);
         Host.Fill(Field, RegUser, name);
         Host.Fill(Field, RegPass, pass);
         Host.Fill(Field, RegConfirm, confirm);
-        Host.Click(360, RegButton);
+        Host.Pointer(360, RegButton, true);
+        Input.mouseButton0 = false;
+        CanvasBraroLin.Update();
     }
 
     [Fact]
